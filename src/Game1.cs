@@ -47,6 +47,8 @@ namespace ShadowTest
 		void GraphicsDevice_DeviceReset(object sender, EventArgs e)
 		{
 			// When the device resets, we need to reload the resources as well.
+			myTexture.Dispose();
+			spriteBatch.Dispose();
 			LoadResources();
 		}
 

@@ -115,6 +115,7 @@ namespace Microsoft.Xna.Framework.Graphics
 		internal D.Bitmap Image;
 		public int Width => Image.Width;
 		public int Height => Image.Height;
+		public void Dispose() { Image.Dispose(); }
 
 		public static Texture2D FromFile(GraphicsDevice device, string filename, int width, int height)
 		{
@@ -132,5 +133,6 @@ namespace Microsoft.Xna.Framework.Graphics
 		public void Begin() { graphics = D.Graphics.FromImage(target); }
 		public void Draw(Texture2D texture, Rectangle rectangle, Color color) { graphics.DrawImage(texture.Image, rectangle.Value); }
 		public void End() { graphics.Dispose(); }
+		public void Dispose() { }
 	}
 }
