@@ -21,11 +21,8 @@ namespace ShadowTest
 		void InitializeComponent()
 		{
 			// Create the graphics device
-{
-				GraphicsComponent __graphics = new Microsoft.Xna.Framework.Components.GraphicsComponent();
-				this.graphics = __graphics;
-				this.GameComponents.Add(__graphics);
-			}
+			this.graphics = new GraphicsComponent();
+			this.GameComponents.Add(this.graphics);
 		}
 		public Game1()
 		{
